@@ -202,7 +202,7 @@ namespace GalviVik
 			Application.Current.Resources.MergedDictionaries.Add((ResourceDictionary)Application.LoadComponent(new Uri("Appearance/Themes/Elements.xaml", UriKind.Relative)));
 			Reload_Icon();
 		}
-		public static (bool? Readed, bool ForceSave, bool ForceShutdown) Read(bool MainFlags, string FileName = MainConfiguration)
+		public static (bool? DidRead, bool WasRecoveredFromReset, bool WasConfiguratinFounded) Read(bool MainFlags, string FileName = MainConfiguration)
 		{
 			if (MainFlags)
 			{

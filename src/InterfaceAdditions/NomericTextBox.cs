@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 
-namespace InterfaceAdditions
+namespace GalviVik.Appearance.InterfaceAdditions
 {
     public class NumetricTextBox : TextBox
     {

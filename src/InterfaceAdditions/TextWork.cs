@@ -3,7 +3,7 @@ using System.Windows.Documents;
 using System.Windows;
 using System.Text.RegularExpressions;
 
-namespace InterfaceAdditions
+namespace GalviVik.Appearance.InterfaceAdditions
 {
     public class TextWork
     {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Automation;
 
 using System.Runtime.InteropServices;
-using MainClass;
 
 using GalviVik.Appearance.InterfaceAdditions;
 using System.Windows.Threading;

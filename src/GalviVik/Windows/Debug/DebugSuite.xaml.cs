@@ -8,14 +8,9 @@ using System.Windows.Media;
 using System.Windows.Threading;
 
 using GalviVik;
-using GalviVik.Views;
-using GalviVik.Styles;
 using GalviVik.Foundation;
 
-using Log = GalviVik.Foundation.Debug.Log;
 
-using DebugMenager = GalviVik.Foundation.Debug.DebugMenager;
-using WindowsController = GalviVik.Foundation.Interactions.WindowsController;
 
 namespace GalviVik.Windows.Debug
 {
