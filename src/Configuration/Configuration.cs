@@ -775,7 +775,7 @@ namespace GalviVik
 					"[Appearance.ToolTips=" + Appearance.ToolTips + "]",
 					#endregion
 					#region Appearance.TransparencyOnDrag
-					"[Appearance.TransparencyOnDrag=" + Appearance.TransparencyOnDrag + "]",
+					"[Appearance.TransparencyOnDrag=" + Converters.BoolToString(Appearance.TransparencyOnDrag) + "]",
 					#endregion
 					#region Appearance.Fonts.Size
 					"[Appearance.Fonts.Size=" + Appearance.Fonts.Size + "]",
