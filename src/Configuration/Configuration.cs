@@ -132,7 +132,14 @@ namespace GalviVik
 			ushort.TryParse(AppInfo.Current.BuildNumber, out BuildNotification.Current);
 			AppInfo.GenerateInfo();
 			Updater.Initialize();
+			if (Updater.CheckForUpdateProcess())
+			{
+				System.Diagnostics.Process.Start(Environment.ProcessPath);
+				StartStop.Shutdown();
+				return;
+			}
 			Windows10.CheckForWindows10();
+			Microsoft.Win32.SystemEvents.UserPreferenceChanged += Windows10.SystemThemeChanged;
 			(bool? Readed, bool ForceSave, bool ForceShutdown) = Read(false, DebugFlags);
 			if (Readed != true)
 			{

@@ -62,5 +62,17 @@ namespace GalviVik
                 return Key?.GetValue("AppsUseLightTheme") is int Light && Light == 0;
             }
         }
+        // Reloads the theme when Windows' theme changes, while "Update system theme automatically" is on and the theme is "System".
+        public static void SystemThemeChanged(object sender, Microsoft.Win32.UserPreferenceChangedEventArgs e)
+        {
+            if (Configuration.Appearance.Performance.AutoupdateSystemTheme && Configuration.Appearance.Theme == "System" && Configuration.LoadedTheme != CheckForWindows10Theme())
+            {
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    Configuration.LoadedTheme = !Configuration.LoadedTheme;
+                    Configuration.Reload_Theme();
+                });
+            }
+        }
     }
 }
