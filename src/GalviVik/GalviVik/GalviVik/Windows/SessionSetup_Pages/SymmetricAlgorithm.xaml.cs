@@ -24,31 +24,25 @@ namespace GalviVik.Windows.SessionSetup_Pages
                 }
                 case (2):
                 {
-                    this.AES_RB.IsChecked = true;
+                    this.ElteMex_RB.IsChecked = true;
                     break;
                 }
             }
+            ContinueB.IsEnabled = Session.SymmetricAlgorithm != 0;
             FullInitialize = true;
         }
 
         private void ElteMex_RB_Checked(object sender, RoutedEventArgs e)
         {
-            if (FullInitialize)
+            if (!FullInitialize || Session.SymmetricAlgorithm != 2)
             {
-                if (Session.SymmetricAlgorithm != 2)
-                {
-                    TextBlock TB = new TextBlock();
-                    TB.Style = (Style)FindResource("TextBlock");
-                    TB.Margin = new Thickness(0, 10, 0, 0);
-                    TB.Text = ("Простой тестовый алгоритм преобразования побайтовой информации по ключу. 1 раунд, любой размер ключа, размер блока равен размеру ключа. Не является хорошим алгоритомом, но и не фейк.");
-                    VariationsFrame.Content = TB;
-                    Session.SymmetricAlgorithm = 2;
-                    ContinueB.IsEnabled = true;
-                }
-            }
-            else
-            {
-                this.VariationsFrame.Content = new SymmetricAlgorithm_Controls.AES_Variations();
+                TextBlock TB = new TextBlock();
+                TB.Style = (Style)FindResource("TextBlock");
+                TB.Margin = new Thickness(0, 10, 0, 0);
+                TB.Text = ("Простой тестовый алгоритм преобразования побайтовой информации по ключу. 1 раунд, любой размер ключа, размер блока равен размеру ключа. Не является хорошим алгоритомом, но и не фейк.");
+                VariationsFrame.Content = TB;
+                Session.SymmetricAlgorithm = 2;
+                ContinueB.IsEnabled = true;
             }
         }
 
