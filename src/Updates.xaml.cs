@@ -450,7 +450,6 @@ namespace GalviVik.Windows.SettingsPages
         {
             if (e.Cancelled == true)
             {
-                Downloader.Abort();
                 File.Delete(Download_Current);
                 Chanceld = true;
                 Dispatcher.Invoke(() =>
