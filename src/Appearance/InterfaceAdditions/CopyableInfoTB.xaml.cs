@@ -12,6 +12,7 @@ namespace GalviVik.Appearance.InterfaceAdditions
         {
             InitializeComponent();
             this.DataContext = this;
+            Loaded += (sender, e) => Update_Value();
         }
         public string Description { get; set; }
         public string Value { get; set; }
