@@ -49,7 +49,6 @@ namespace GalviVik
             (CurrentInfo.FullVersion, CurrentInfo.ShortVersion, CurrentInfo.VersionTypeDescription, CurrentInfo.BuildNumberDescription, CurrentInfo.IsStableVersion)
                 = GenerateVersions(Current.MajorVersion, Current.MinorVersion, Current.PatchVersion, Current.VersionType, Current.BuildNumber);
             CurrentInfo.FullBuild = OS + "-" + DebugType + Bitness + "-" + OSVersions + "-" + LanguageVerison + "-" + Platform;
-            CurrentInfo.DatePublished = GenerateDatePublished(Current.Published_Year, Current.Published_Mounth, Current.Published_Day);
         }
         public static (string, string, string, string, bool) GenerateVersions(string Major, string Minor, string Patch, string Type, string Build)
         {

@@ -64,6 +64,7 @@ namespace GalviVik
         {
             MessageBox.Show(Message.ToString(), "GalviVik Log");
         }
+        // The debug suite is read in a method of its own, so that Log also runs where WPF cannot load.
         static void UpdateDebugSuite()
         {
             WindowMenager.DebugSuite?.Dispatcher.InvokeAsync(() => WindowMenager.DebugSuite?.Log_Update());

@@ -68,6 +68,7 @@ namespace GalviVik
             }
             return Output;
         }
+        // The main window is read in a method of its own, so that Session also runs where WPF cannot load.
         static void UpdateMainWindow()
         {
             if (StartStop.WindowOpened)
