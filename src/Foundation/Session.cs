@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using GalviVik.Foundation.Algorithms;
 
 namespace GalviVik
@@ -59,7 +60,15 @@ namespace GalviVik
             }
             else
             {
-                Output = Encrypt ? ElteMex.Encrypt(Input) : ElteMex.Decrypt(Input);
+                // ElteMex's output is raw UTF-16 code units (control characters, U+0000): it is carried as Base64 of those units, so that it survives copy and paste.
+                try
+                {
+                    Output = Encrypt ? Convert.ToBase64String(MemoryMarshal.AsBytes(ElteMex.Encrypt(Input).AsSpan())) : ElteMex.Decrypt(new string(MemoryMarshal.Cast<byte, char>(Convert.FromBase64String(Input))));
+                }
+                catch (FormatException)
+                {
+                    Output = "Unable to decrypt: the text is not ElteMex ciphertext.";
+                }
             }
             if (Configuration.Functional.KeepEncryptionHistory)
             {

@@ -35,6 +35,14 @@ namespace GalviVik.Tests
 
             SetUp(2, "Another key");
             Assert.NotEqual("Hello, GalviVik!", Session.Decrypt(Encrypted));
+
+            // "key" lines up with the key: raw ElteMex output would hold U+0000 there; the session hands it on as Base64.
+            SetUp(2, "key");
+            string Copied = Session.Encrypt("hello keyboard");
+            Assert.NotEmpty(System.Convert.FromBase64String(Copied));
+            Assert.DoesNotContain(Copied, char.IsControl);
+            Assert.Equal("hello keyboard", Session.Decrypt(Copied));
+            Assert.StartsWith("Unable to decrypt", Session.Decrypt("hello keyboard"));
             Session.Clear();
             Assert.False(Session.SettedUp);
             Assert.Equal(Converters.StringToBits("A"), ElteMex.key);
