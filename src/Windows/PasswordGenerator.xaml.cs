@@ -73,7 +73,8 @@ namespace GalviVik.Windows
             }
             if (Symbols != "" && Minimum <= Maximum)
             {
-                for (int i = 0; i < NextRandom(Minimum, Maximum); i++)
+                int Length = NextRandom(Minimum, Maximum + 1);
+                for (int i = 0; i < Length; i++)
                 {
                     PassTB.Text += Symbols[NextRandom(0, Symbols.Length)];
                 }
