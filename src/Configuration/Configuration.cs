@@ -160,6 +160,7 @@ namespace GalviVik
 				#region init.show_confirmation_window
 				StartStop.OpenLGS(Readed);
 				#endregion
+				ChangeTheme(Appearance.Theme, false);
 			}
 			else
 			{
