@@ -93,6 +93,7 @@ namespace GalviVik.Windows
 
         private void Window_Closed(object sender, EventArgs e)
         {
+            WindowMenager.MainWindow = null;
             Log.TryAddMessage(WindowMenager.Name.MainWindow, Lang__LogMessageType.Closing);
 
             if (!Configuration.Flags.DoNotShutdownWhenMainWindowClosed) StartStop.Shutdown();
