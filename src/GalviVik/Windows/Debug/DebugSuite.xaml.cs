@@ -383,7 +383,7 @@ namespace GalviVik.Windows.Debug
                 else
                 {
                     if (LoadAs_Path.Text == "")
-                        Configuration.Read(false, "GalviVik_Main.cfg");
+                        Configuration.Read(false, Configuration.DebugFlags);
                     else
                         Configuration.Read(false, LoadAs_Path.Text);
                 }
