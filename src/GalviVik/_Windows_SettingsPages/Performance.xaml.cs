@@ -43,6 +43,11 @@ public partial class Performance : Page
             Animations.IsChecked = true;
         }
 
+        if (Configuration.Appearance.Performance.AutoupdateSystemTheme)
+        {
+            AutoupdateSystemTheme.IsChecked = true;
+        }
+
         if (!Configuration.Debug.AllowUnstableFunctional)
         {
             Impact.Visibility = Visibility.Collapsed;
