@@ -122,7 +122,7 @@ namespace GalviVik.Foundation
                                 Stable.DatePublished = AppInfo.GenerateDatePublished(HTML[6], HTML[7], HTML[8]);
                                 Stable_ChangelogLink = HTML[9];
                                 Stable_Hash = HTML[10];
-                                Stable_DownloadLinks_Direct = HTML[11].Split('│').ToList();
+                                Stable_DownloadLinks_Direct = HTML[11].Split('│', StringSplitOptions.RemoveEmptyEntries).ToList();
                                 Stable_DownloadLinks_HandOnly = HTML[12].Split('│').ToList();
                                 IsBetaActual = Converters.StringToBool(HTML[13], false);
                                 var GalviVik_VersionCode_Beta = AppInfo.GenerateVersions(HTML[14], HTML[15], HTML[16], HTML[17], HTML[18]);
@@ -134,7 +134,7 @@ namespace GalviVik.Foundation
                                 Beta.DatePublished = AppInfo.GenerateDatePublished(HTML[19], HTML[20], HTML[21]);
                                 Beta_ChangelogLink = HTML[22];
                                 Beta_Hash = HTML[23];
-                                Beta_DownloadLinks_Direct = HTML[24].Split('│').ToList();
+                                Beta_DownloadLinks_Direct = HTML[24].Split('│', StringSplitOptions.RemoveEmptyEntries).ToList();
                                 Beta_DownloadLinks_HandOnly = HTML[25].Split('│').ToList();
                                 OnlineInformation = true;
                                 return true;
@@ -144,7 +144,7 @@ namespace GalviVik.Foundation
             }
             catch
             {
-                OnlineInformation = false;
+                OnlineInformation = null;
                 return null;
             }
         }

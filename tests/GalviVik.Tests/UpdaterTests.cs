@@ -43,7 +43,7 @@ namespace GalviVik.Tests
             {
                 "GalviVik_LatestVersionsInfo",
                 "1", "2", "3", "S", "120", "2026", "01", "15", "", "ABC", "https://a/1│https://a/2", "https://b/1", "1",
-                "1", "3", "0", "B", "130", "2026", "02", "20", "https://c/changelog", "DEF", "https://d/1", "https://e/1",
+                "1", "3", "0", "B", "130", "2026", "02", "20", "https://c/changelog", "DEF", "", "https://e/1",
                 "GalviVik_LatestVersionsInfoEnd"
             };
         }
@@ -63,6 +63,7 @@ namespace GalviVik.Tests
             Assert.Equal("1.3.0 Beta (Build 130)", Updater.Beta.FullVersion);
             Assert.False(Updater.Beta.IsStableVersion);
             Assert.Equal("https://c/changelog", Updater.Beta_ChangelogLink);
+            Assert.Empty(Updater.Beta_DownloadLinks_Direct); // an empty line holds no link
         }
 
         [Fact]
@@ -72,6 +73,7 @@ namespace GalviVik.Tests
             Assert.False(DownloadFrom(string.Join("\n", Info().Skip(1).Prepend("Something else"))));
             Assert.False(Updater.OnlineInformation);
             Assert.Null(Updater.DownloadLatestInfo(FreeUri()));
+            Assert.Null(Updater.OnlineInformation);
         }
     }
 }
