@@ -20,7 +20,7 @@ namespace GalviVik.Windows.SettingsPages
         static string Download_Current = null;
         Thread Downloader;
         WebClient WebClient;
-        bool Chanceld = false;
+        volatile bool Chanceld = false;
 
         public Updates()
         {
