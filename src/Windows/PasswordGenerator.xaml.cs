@@ -35,7 +35,7 @@ namespace GalviVik.Windows
         }
         private void Drag(object sender, MouseButtonEventArgs e) { if (Mouse.LeftButton == MouseButtonState.Pressed) { if (Configuration.Appearance.TransparencyOnDrag) { Opacity = 0.75; } DragMove();} if (Configuration.Appearance.TransparencyOnDrag) { Opacity = 1; } }
         private void Window_Minimize(object sender, RoutedEventArgs e) { BeforeMinimized = WindowState; WindowState = WindowState.Minimized; }
-        private void Window_Activated(object sender, EventArgs e) { WindowState = BeforeMinimized; }
+        private void Window_Activated(object sender, EventArgs e) { if (WindowState == WindowState.Minimized) WindowState = BeforeMinimized; }
         private void Window_ToggleMode(object sender, RoutedEventArgs e) { if (WindowState == WindowState.Maximized) { WindowState = WindowState.Normal; } else { WindowState = WindowState.Maximized; } }
         private void Window_Close(object sender, RoutedEventArgs e) { if (Configuration.Appearance.Performance.ContentCaching.Mode == false) { this.Close(); } else { this.Hide(); Log.TryAddMessage(WindowMenager.Name.PasswordGenerator, 12); } }
 

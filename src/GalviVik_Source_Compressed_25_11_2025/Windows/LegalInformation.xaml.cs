@@ -79,7 +79,8 @@ namespace GalviVik.Windows
         }
         private void Window_Activated(object? sender, EventArgs e)
         {
-            WindowState = BeforeMinimized;
+            if (WindowState == WindowState.Minimized)
+                WindowState = BeforeMinimized;
         }
         private void Window_ToggleMode(object sender, RoutedEventArgs e)
         {

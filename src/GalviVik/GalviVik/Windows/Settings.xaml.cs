@@ -70,7 +70,8 @@ namespace GalviVik.Windows
 
         private void Window_Activated(object sender, System.EventArgs e)
         {
-            WindowState = BeforeMinimized;
+            if (WindowState == WindowState.Minimized)
+                WindowState = BeforeMinimized;
         }
 
         private void Window_ToggleMode(object sender, RoutedEventArgs e)

@@ -70,7 +70,8 @@ namespace GalviVik.Windows.Debug
         // Terrible part of stupid method that restores displaying of window, when it lose focused from taskbar. Sorry, but it's not working without it.
         private void Window_Activated(object sender, EventArgs e)
         {
-            WindowState = BeforeMinimized;
+            if (WindowState == WindowState.Minimized)
+                WindowState = BeforeMinimized;
         }
         
         private void Indicators_UpdateAll(object sender = null, RoutedEventArgs e = null)

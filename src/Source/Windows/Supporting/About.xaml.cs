@@ -72,7 +72,8 @@ namespace GalviVik.Windows {
 			this.WindowState = WindowState.Minimized;
 		}
 		private void Window_Activated(object sender, EventArgs e){
-			this.WindowState = BeforeMinimized;
+			if (this.WindowState == WindowState.Minimized)
+				this.WindowState = BeforeMinimized;
 		}
 
 		private void Window_ToggleMode(object sender, RoutedEventArgs e){
