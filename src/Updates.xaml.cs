@@ -448,22 +448,32 @@ namespace GalviVik.Windows.SettingsPages
 
         void Download_Completed(object sender, AsyncCompletedEventArgs e)
         {
+            // This download's own state, freed before Chanceld lets a next download start
+            string Completed = Download_Current;
+            bool? CompletedBeta = CurrentBeta;
+            CurrentBeta = null;
+            Download_Current = null;
             if (e.Cancelled == true)
             {
-                File.Delete(Download_Current);
+                File.Delete(Completed);
                 Chanceld = true;
                 Dispatcher.Invoke(() =>
                 {
-                    Log.TryAddMessage("'" + Download_Current + "' Cancelled.", 27);
+                    Log.TryAddMessage("'" + Completed + "' Cancelled.", 27);
                 });
+            }
+            else if (e.Error != null)
+            {
+                File.Delete(Completed);
+                MessageBox.Show(Dispatcher.Invoke(() => (string)FindResource("UnknownDownloadingError")));
             }
             else
             {
                 Dispatcher.Invoke(() =>
                 {
-                    Log.TryAddMessage("'" + Download_Current + "' Completed.", 27);
+                    Log.TryAddMessage("'" + Completed + "' Completed.", 27);
                 });
-                MessageBox.Show((string)FindResource("DownloadCompleted"));
+                MessageBox.Show(Dispatcher.Invoke(() => (string)FindResource("DownloadCompleted")));
             }
             Dispatcher.Invoke(() =>
             {
@@ -471,7 +481,7 @@ namespace GalviVik.Windows.SettingsPages
                 Download_Progress.Value = 0;
             });
 
-            if (CurrentBeta == true)
+            if (CompletedBeta == true)
             {
                 Dispatcher.Invoke(() =>
                 {
@@ -485,8 +495,6 @@ namespace GalviVik.Windows.SettingsPages
                     return Stable_Download_Button.Content = (string)FindResource("Download");
                 });
             }
-            CurrentBeta = null;
-            Download_Current = null;
         }
     }
 }
