@@ -41,7 +41,7 @@ namespace GalviVik
                 
                 string[] FormattedMainConfiguration = Configuration.GenerateMainConfiguration();
                 ushort FirstLines = (ushort)(FormattedMainConfiguration.Length + 20);
-                Log.AddMessage("[Last Log message]", 0);
+                Log.AddMessage("[Last Log message]", LogMessage.MessageTypes.RESERVED1);
                 string[] FormattedLog = new string[Log.Messages.Count + FirstLines];
 
                 FormattedLog[0] = @"\\\\\\\\\\\\\\\\\\\\\\ GalviVik crash report ////////////";

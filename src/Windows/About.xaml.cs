@@ -45,14 +45,14 @@ namespace GalviVik.Windows {
 
             this.DevYears_Author.Text += $"{AppInfo.Current.Published_Year} | dalretix";
 
-            Log.TryAddMessage(WindowMenager.Name.About, 10);
+            Log.TryAddMessage(WindowMenager.Name.About, Lang__LogMessageType.Opening);
 		}
 
 
 		private void Window_Closed(object sender, EventArgs e) {
 			WindowMenager.About = null;
 			
-			Log.TryAddMessage(WindowMenager.Name.About, 14);
+			Log.TryAddMessage(WindowMenager.Name.About, Lang__LogMessageType.Closing);
 		}
 		
 		private static WindowState BeforeMinimized;

@@ -19,13 +19,13 @@ namespace GalviVik.Windows {
 				NotInYourLanguage.Visibility = Visibility.Collapsed;
 			}
 
-            Log.TryAddMessage(WindowMenager.Name.Changelog, 10);
+            Log.TryAddMessage(WindowMenager.Name.Changelog, Lang__LogMessageType.Opening);
 		}
 
         private void Window_Closed(object sender, EventArgs e) {
             WindowMenager.Changelog = null;
             
-            Log.TryAddMessage(WindowMenager.Name.Changelog, 14);
+            Log.TryAddMessage(WindowMenager.Name.Changelog, Lang__LogMessageType.Closing);
         }
 
 		private void Window_ContentRendered(object sender, EventArgs e) {

@@ -12,14 +12,14 @@ namespace GalviVik.Windows
         {
             InitializeComponent();
 
-            Log.TryAddMessage(WindowMenager.Name.KeyExchange, 10);
+            Log.TryAddMessage(WindowMenager.Name.KeyExchange, Lang__LogMessageType.Opening);
         }
 
         private void Window_Closed(object sender, EventArgs e)
         {
             WindowMenager.KeyExchange = null;
 
-            Log.TryAddMessage(WindowMenager.Name.KeyExchange, 14);
+            Log.TryAddMessage(WindowMenager.Name.KeyExchange, Lang__LogMessageType.Closing);
         }
         private void Drag(object sender, MouseButtonEventArgs e)
         {

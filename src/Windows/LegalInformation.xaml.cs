@@ -52,14 +52,14 @@ namespace GalviVik.Windows
             if (OkButton == false)
                 OkB.Visibility = Visibility.Hidden;
 
-            Log.TryAddMessage(WindowMenager.Name.LegalInformation, 10);
+            Log.TryAddMessage(WindowMenager.Name.LegalInformation, Lang__LogMessageType.Opening);
         }
 
         private void Window_Closed(object? sender, EventArgs e)
         {
             WindowMenager.LegalInformation = null;
 
-            Log.TryAddMessage(WindowMenager.Name.LegalInformation, 14);
+            Log.TryAddMessage(WindowMenager.Name.LegalInformation, Lang__LogMessageType.Closing);
         }
         private void Drag(object sender, MouseButtonEventArgs e)
         {

@@ -62,7 +62,7 @@ namespace GalviVik.Windows
         private void Window_Closed(object sender, EventArgs e)
         {
             WindowMenager.SettingsPages.OnlineChangelog = null;
-            Log.TryAddMessage(WindowMenager.Name.KeyExchange + "OnlineChangelog", 14);
+            Log.TryAddMessage(WindowMenager.Name.KeyExchange + "OnlineChangelog", Lang__LogMessageType.Closing);
         }
         private void Drag(object sender, MouseButtonEventArgs e) { if (Mouse.LeftButton == MouseButtonState.Pressed) { if (Configuration.Appearance.TransparencyOnDrag) { Opacity = 0.75; } DragMove();} if (Configuration.Appearance.TransparencyOnDrag) { Opacity = 1; } }
         private void Window_Minimize(object sender, RoutedEventArgs e) { BeforeMinimized = WindowState; WindowState = WindowState.Minimized; }

@@ -26,12 +26,12 @@ namespace GalviVik.Windows
             SymbolsNumber_Minimum.Text = "16";
             SymbolsNumber_Maximum.Text = "20";
             FullInitialize = true;
-            Log.TryAddMessage(WindowMenager.Name.PasswordGenerator, 10);
+            Log.TryAddMessage(WindowMenager.Name.PasswordGenerator, Lang__LogMessageType.Opening);
         }
         private void Window_Closed(object sender, EventArgs e)
         {
             WindowMenager.PasswordGenerator = null;
-            Log.TryAddMessage(WindowMenager.Name.PasswordGenerator, 14);
+            Log.TryAddMessage(WindowMenager.Name.PasswordGenerator, Lang__LogMessageType.Closing);
         }
         private void Drag(object sender, MouseButtonEventArgs e) { if (Mouse.LeftButton == MouseButtonState.Pressed) { if (Configuration.Appearance.TransparencyOnDrag) { Opacity = 0.75; } DragMove();} if (Configuration.Appearance.TransparencyOnDrag) { Opacity = 1; } }
         private void Window_Minimize(object sender, RoutedEventArgs e) { BeforeMinimized = WindowState; WindowState = WindowState.Minimized; }

@@ -25,13 +25,13 @@ namespace GalviVik.Windows
         public SessionSetup()
         {
             InitializeComponent();
-            Log.TryAddMessage(WindowMenager.Name.SessionSetup, 10);
+            Log.TryAddMessage(WindowMenager.Name.SessionSetup, Lang__LogMessageType.Opening);
         }
         private void Window_Closed(object sender, EventArgs e)
         {
             if(Session.SettedUp == false) { Session.Clear(); } Pages.Introduction = null; Pages.QuickSetupCode = null; Pages.EncryptionVariant = null; Pages.EncryptionMethod = null; Pages.SymmetricAlgorithm = null; Pages.Key = null;
             WindowMenager.SessionSetup = null;
-            Log.TryAddMessage(WindowMenager.Name.SessionSetup, 14);
+            Log.TryAddMessage(WindowMenager.Name.SessionSetup, Lang__LogMessageType.Closing);
         }
         private void Window_Initialized(object sender, EventArgs e)
         {

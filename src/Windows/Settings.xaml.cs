@@ -13,7 +13,7 @@ namespace GalviVik.Windows
         public Settings()
         {
             InitializeComponent();
-            Log.TryAddMessage($"{WindowMenager.Name.Settings}", 10);
+            Log.TryAddMessage($"{WindowMenager.Name.Settings}", Lang__LogMessageType.Opening);
         }
 
         private void Window_ContentRendered(object sender, System.EventArgs e)
@@ -47,7 +47,7 @@ namespace GalviVik.Windows
             WindowMenager.SettingsPages.Updates = null;
             WindowMenager.SettingsPages.Debug = null;
             WindowMenager.Settings = null;
-            Log.TryAddMessage($"{WindowMenager.Name.Settings} (all pages are unloaded)", 14);
+            Log.TryAddMessage($"{WindowMenager.Name.Settings} (all pages are unloaded)", Lang__LogMessageType.Closing);
         }
 
         private void Drag(object sender, MouseButtonEventArgs e)
