@@ -6,7 +6,7 @@ namespace GalviVik.Foundation.Algorithms
 {
     class Hashh
     {
-        public static string carcar(string FileName)
+        public static string FileToSHA512(string FileName)
         {
             using (var SHA512 = System.Security.Cryptography.SHA512.Create())
             {
