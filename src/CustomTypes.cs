@@ -69,7 +69,7 @@ namespace GalviVik
             {
                 for (int j = 0; j < 16; j++)
                 {
-                    Bits[i * 16 + j] = ((String[i] >> j) & 1) == 1 ? true : false;
+                    Bits[i * 16 + j] = ((String[i] >> j) & 1) == 1;
                 }
             }
             return Bits;
@@ -79,7 +79,7 @@ namespace GalviVik
             bool[] Bits = new bool[16];
             for (int i = 0; i < 16; i++)
             {
-                Bits[i] = ((UShort >> i) & 1) == 1 ? true : false;
+                Bits[i] = ((UShort >> i) & 1) == 1;
             }
             return Bits;
         }
