@@ -140,21 +140,21 @@ namespace GalviVik
 			}
 			Windows10.CheckForWindows10();
 			Microsoft.Win32.SystemEvents.UserPreferenceChanged += Windows10.SystemThemeChanged;
-			(bool? Readed, bool ForceSave, bool ForceShutdown) = Read(false, DebugFlags);
+			(bool? Readed, bool ForceSafe, bool Checked) = Read(false, DebugFlags);
 			if (Readed != true)
 			{
 				Log.TryAddMessage("No DebugFlags found to load.", LogMessage.MessageTypes.DMI_LAUNCH);
 			}
 			else
 			{
-				Log.TryAddMessage("Some DebugFlags has been loaded ('" + ForceSave + "').");
+				Log.TryAddMessage("Some DebugFlags has been loaded ('" + ForceSafe + "').");
 				UnsafeMode.TurnModeOn();
 			}
 			if (!AppInfo.IsReleaseVersion && !Flags.HideInformationAboutUnreleasedTestingVersion)
 			{
 				MessageBox.Show("Предварительная нерелизная версия!");
 			}
-			(Readed, ForceSave, ForceShutdown) = Read(true, MainConfiguration);
+			(Readed, ForceSafe, Checked) = Read(true, MainConfiguration);
 			if (Readed != true)
 			{
 				#region init.show_confirmation_window
@@ -210,7 +210,7 @@ namespace GalviVik
 			Application.Current.Resources.MergedDictionaries.Add((ResourceDictionary)Application.LoadComponent(new Uri("Appearance/Themes/Elements.xaml", UriKind.Relative)));
 			Reload_Icon();
 		}
-		public static (bool? DidRead, bool WasRecoveredFromReset, bool WasConfiguratinFounded) Read(bool MainFlags, string FileName = MainConfiguration)
+		public static (bool? Readed, bool ForceSafe, bool Checked) Read(bool MainFlags, string FileName = MainConfiguration)
 		{
 			if (MainFlags)
 			{

@@ -182,9 +182,9 @@ namespace GalviVik.Windows
             if (openFileDialog.ShowDialog() == true && openFileDialog.FileName != null)
             {
                 var DidRead = Configuration.Read(true, openFileDialog.FileName);
-                if (DidRead.DidRead == true)
+                if (DidRead.Readed == true)
                 {
-                    if (DidRead.WasRecoveredFromReset || !DidRead.WasConfiguratinFounded)
+                    if (DidRead.ForceSafe || !DidRead.Checked)
                         MessageBox.Show($"{FindResource("ConfigurationReadedAlmostSuccessfully")}{DidRead}).");
                     else
                         MessageBox.Show($"{FindResource("ConfigurationReadedSuccessfully")}{DidRead}).");

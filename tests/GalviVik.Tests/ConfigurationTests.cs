@@ -30,8 +30,8 @@ namespace GalviVik.Tests
             Configuration.ResetToDefaults();
             var Result = Configuration.Read(true, FileName);
 
-            Assert.True(Result.DidRead);
-            Assert.True(Result.WasConfiguratinFounded);
+            Assert.True(Result.Readed);
+            Assert.True(Result.Checked);
             Assert.Equal("Light", Configuration.Appearance.Theme);
             Assert.Equal("Ru", Configuration.Appearance.InternalLocalizationName);
             Assert.Equal("Wide", Configuration.Appearance.Borders.Width);
@@ -46,13 +46,13 @@ namespace GalviVik.Tests
         {
             Configuration.ResetToDefaults();
             var Result = Configuration.Read(true, TempFile("[Appearance.Theme=Purple][Appearance.Fonts.Size=7][Appearance.Borders.Width=Huge]\n"));
-            Assert.True(Result.DidRead);
-            Assert.False(Result.WasConfiguratinFounded);
+            Assert.True(Result.Readed);
+            Assert.False(Result.Checked);
             Assert.Equal("Dark", Configuration.Appearance.Theme);
             Assert.Equal(1, Configuration.Appearance.Fonts.Size);
             Assert.Equal("Thin", Configuration.Appearance.Borders.Width);
 
-            Assert.False(Configuration.Read(true, TempFile() + ".missing").DidRead);
+            Assert.False(Configuration.Read(true, TempFile() + ".missing").Readed);
         }
 
         [Fact]
@@ -71,14 +71,14 @@ namespace GalviVik.Tests
         public void DebugFlagsAreSetAndTurnUnsafeModeOn()
         {
             var Result = Configuration.Read(false, TempFile("[RewriteLoadedLocalizationOnLocalizationChanging=1][HideInformationAboutUnreleasedTestingVersion=1]"));
-            Assert.True(Result.DidRead);
-            Assert.False(Result.WasRecoveredFromReset);
+            Assert.True(Result.Readed);
+            Assert.False(Result.ForceSafe);
             Assert.True(Configuration.Flags.RewriteLoadedLocalizationOnLocalizationChanging);
             Assert.True(Configuration.Flags.HideInformationAboutUnreleasedTestingVersion);
             Assert.True(UnsafeMode.Give());
 
             Assert.False(Configuration.ProcessFlagCommandValue("NoSuchFlag", "1"));
-            Assert.True(Configuration.Read(false, TempFile("[NoSuchFlag=1]")).WasRecoveredFromReset);
+            Assert.True(Configuration.Read(false, TempFile("[NoSuchFlag=1]")).ForceSafe);
         }
     }
 }
