@@ -1135,14 +1135,12 @@ namespace GalviVik
 		{
 			Log.TryAddMessage("Reloading gray colors...", LogMessage.MessageTypes.SCMI_REPEATING);
 			bool? Readed;
-			bool Checked;
 			if (LoadedTheme)
 			{
 				if (Appearance.Dark.UseExternalTheme)
 				{
 					Readed = InteractFS.TryReadTextFromFile(Appearance.Dark.ExternalThemeName, out string Text);
-					Checked = true;
-					if (Readed == Checked)
+					if (Readed == true)
 					{
 						Load_Colors(Text);
 					}
@@ -1161,8 +1159,7 @@ namespace GalviVik
 				if (Appearance.Light.UseExternalTheme)
 				{
 					Readed = InteractFS.TryReadTextFromFile(Appearance.Light.ExternalThemeName, out string Text);
-					Checked = true;
-					if (Readed == Checked)
+					if (Readed == true)
 					{
 						Load_Colors(Text);
 					}
@@ -1189,14 +1186,12 @@ namespace GalviVik
 		{
 			Log.TryAddMessage("Reloading accent colors...", LogMessage.MessageTypes.SCMI_REPEATING);
 			bool? Readed;
-			bool Checked;
 			if (LoadedTheme)
 			{
 				if (Appearance.Dark.UseExternalAccent)
 				{
 					Readed = InteractFS.TryReadTextFromFile(Appearance.Dark.ExternalAccentName, out string Text);
-					Checked = true;
-					if (Readed == Checked)
+					if (Readed == true)
 					{
 						Load_Colors(Text);
 					}
@@ -1215,8 +1210,7 @@ namespace GalviVik
 				if (Appearance.Light.UseExternalAccent)
 				{
 					Readed = InteractFS.TryReadTextFromFile(Appearance.Light.ExternalAccentName, out string Text);
-					Checked = true;
-					if (Readed == Checked)
+					if (Readed == true)
 					{
 						Load_Colors(Text);
 					}
