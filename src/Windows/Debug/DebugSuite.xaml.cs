@@ -38,7 +38,7 @@ namespace GalviVik.Windows.Debug
             this.InitializeComponent(); Window_SizeChanged();
 
             // Making indicatiors on-configured
-            Indicatior_UnstableVersion.IsChecked = AppInfo.CurrentInfo.IsStableVersion;
+            Indicatior_StableVersion.IsChecked = AppInfo.CurrentInfo.IsStableVersion;
             Indicatior_IsReleaseVersion.IsChecked = AppInfo.IsReleaseVersion;
             Log_AutoupdateCB.IsChecked = Configuration.Debug.LogAutoupdate;
             DebugSuite_LayoutB.IsChecked = Configuration.Debug.ToggleSuiteLayouts;
