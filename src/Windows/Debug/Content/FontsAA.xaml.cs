@@ -18,19 +18,19 @@ namespace GalviVik.Windows.Debug.Content
         }
         private void Slider1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            byte a1 = (byte)Slider1.Value;
-            byte a2 = (byte)(255 - Slider1.Value);
-            Indicator.Text = a1 + "/255";
-            EboboBox.Background = new SolidColorBrush(Color.FromRgb(a1, a1, a1));
-            EboboBox.Foreground = new SolidColorBrush(Color.FromRgb(a2, a2, a2));
+            byte BackgroundLevel = (byte)Slider1.Value;
+            byte ForegroundLevel = (byte)(255 - Slider1.Value);
+            Indicator.Text = BackgroundLevel + "/255";
+            PreviewBox.Background = new SolidColorBrush(Color.FromRgb(BackgroundLevel, BackgroundLevel, BackgroundLevel));
+            PreviewBox.Foreground = new SolidColorBrush(Color.FromRgb(ForegroundLevel, ForegroundLevel, ForegroundLevel));
         }
         private void Slider2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            byte B1 = (byte)Slider2.Value;
-            byte B2 = (byte)(255 - Slider2.Value);
-            Indicator.Text = B1 + "/255";
-            EboboBox.Background = new SolidColorBrush(Color.FromRgb(B1, B1, B1));
-            EboboBox.Foreground = new SolidColorBrush(Color.FromRgb(B2, B2, B2));
+            byte BackgroundLevel = (byte)Slider2.Value;
+            byte ForegroundLevel = (byte)(255 - Slider2.Value);
+            Indicator.Text = BackgroundLevel + "/255";
+            PreviewBox.Background = new SolidColorBrush(Color.FromRgb(BackgroundLevel, BackgroundLevel, BackgroundLevel));
+            PreviewBox.Foreground = new SolidColorBrush(Color.FromRgb(ForegroundLevel, ForegroundLevel, ForegroundLevel));
         }
         private void CombineCheckBox_Checked(object sender, RoutedEventArgs e)
         {
