@@ -8,7 +8,7 @@ namespace GalviVik.Windows.Debug
 {
     public partial class Tester : Grid
     {
-        Stream ass = Assembly.GetCallingAssembly().GetManifestResourceStream("GalviVik.Appearance.miss.mp3");
+        Stream AudioStream = Assembly.GetCallingAssembly().GetManifestResourceStream("GalviVik.Appearance.miss.mp3");
         public Tester()
         {
             InitializeComponent();
@@ -71,7 +71,7 @@ namespace GalviVik.Windows.Debug
                 }
             }
 
-            var reader = new Mp3FileReader(new MemoryStream(ReadToEnd(ass)));
+            var reader = new Mp3FileReader(new MemoryStream(ReadToEnd(AudioStream)));
 
             var wo = new WaveOutEvent();
             wo.Init(reader);
@@ -80,14 +80,12 @@ namespace GalviVik.Windows.Debug
 
         private void rc_Click(object sender, RoutedEventArgs e)
         {
-            Content.RawChangelog rc = new();
-            rc.Show();
+            new Content.RawChangelog().Show();
         }
 
         private void FAA_Click(object sender, RoutedEventArgs e)
         {
-            Content.FontsAA rc = new();
-            rc.Show();
+            new Content.FontsAA().Show();
         }
 
         private void Act1_Click(object sender, RoutedEventArgs e)
