@@ -262,7 +262,7 @@ namespace GalviVik.Windows {
 				}
 
 				if(Random.Next(2) == 0){
-					bool Temp = false;
+					bool ParticipleAdded = false;
 
 					if(Random.Next(2) == 0){
 						this.AboutText.Text += ", ";
@@ -271,28 +271,27 @@ namespace GalviVik.Windows {
 							4 => "созданный",
 							_ => "созданное"
 						};
-						Temp = true;
+						ParticipleAdded = true;
 					}
 					if(Random.Next(2) == 0){
-						if(Temp){ this.AboutText.Text += " и "; }
+						if(ParticipleAdded){ this.AboutText.Text += " и "; }
 						else{ this.AboutText.Text += ", "; }
 						this.AboutText.Text += Type switch{
 							1 => "предназначенная",
 							4 => "предназначенный",
 							_ => "предназначенное"
 						};
-						Temp = true;
+						ParticipleAdded = true;
 					}
 
-					if(Temp && Random.Next(2) == 0){
+					if(ParticipleAdded && Random.Next(2) == 0){
 						this.AboutText.Text += " в большей степени";
 					}
 				}
 
 				this.AboutText.Text += " для";
 
-				var TempArg1 = Random.Next(3);
-				switch(TempArg1){
+				switch(Random.Next(3)){
 					case 0:
 						if(Random.Next(2) == 0){
 							if(Random.Next(2) == 0){
@@ -308,16 +307,16 @@ namespace GalviVik.Windows {
 							}
 						}
 
-						var TempArg2 = Random.Next(2);
-						var TempArg3 = 0;
+						var TopicVariant = Random.Next(2);
+						var SecurityWordingVariant = 0;
 						if(Random.Next(2) == 0){
 							this.AboutText.Text += " безопасно";
-							if(TempArg2 == 0){
+							if(TopicVariant == 0){
 								this.AboutText.Text += "го";
 							}
 							else{
-								TempArg3 = Random.Next(2);
-								if(TempArg3 == 0){
+								SecurityWordingVariant = Random.Next(2);
+								if(SecurityWordingVariant == 0){
 									this.AboutText.Text += "й";
 								}
 								else{
@@ -326,11 +325,11 @@ namespace GalviVik.Windows {
 							}
 						}
 
-						if(TempArg2 == 0){
+						if(TopicVariant == 0){
 							this.AboutText.Text += " общения ";
 						}
 						else{ 
-							if(TempArg3 == 1){
+							if(SecurityWordingVariant == 1){
 								this.AboutText.Text += " при передаче";
 							}
 							else{
@@ -338,7 +337,7 @@ namespace GalviVik.Windows {
 							}
 							this.AboutText.Text += " информации ";
 						}
-						if(TempArg2 == 0 || Random.Next(2) == 0){
+						if(TopicVariant == 0 || Random.Next(2) == 0){
 							this.AboutText.Text += "между ";
 						}
 
@@ -374,8 +373,8 @@ namespace GalviVik.Windows {
 							this.AboutText.Text += " в ";
 
 							if(Random.Next(2) == 0){
-								var Temp = Random.Next(3);
-								if(Temp == 0){
+								var NetworkWordingVariant = Random.Next(3);
+								if(NetworkWordingVariant == 0){
 									if(Random.Next(2) == 0){
 										this.AboutText.Text += "И";
 									}
@@ -395,7 +394,7 @@ namespace GalviVik.Windows {
 									this.AboutText.Text += "c";
 								}
 								this.AboutText.Text += "ети";
-								if(Temp == 1){
+								if(NetworkWordingVariant == 1){
 									this.AboutText.Text += " Интернет";
 								}
 							}
