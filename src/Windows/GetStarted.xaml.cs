@@ -166,13 +166,13 @@ namespace GalviVik.Windows
 
         private void Continue(object sender, RoutedEventArgs e)
         {
-            var _1 = Configuration.Appearance.InternalLocalizationName;
-            var _2 = Configuration.Appearance.Theme;
+            var ChosenLocalizationName = Configuration.Appearance.InternalLocalizationName;
+            var ChosenTheme = Configuration.Appearance.Theme;
 
             Configuration.ResetToDefaults();
 
-            Configuration.Appearance.InternalLocalizationName = _1;
-            Configuration.Appearance.Theme = _2;
+            Configuration.Appearance.InternalLocalizationName = ChosenLocalizationName;
+            Configuration.Appearance.Theme = ChosenTheme;
 
             ContinueToMain();
         }
