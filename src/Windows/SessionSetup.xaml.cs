@@ -33,7 +33,7 @@ namespace GalviVik.Windows
             WindowMenager.SessionSetup = null;
             Log.TryAddMessage(WindowMenager.Name.SessionSetup, Lang__LogMessageType.Closing);
         }
-        private void Window_Initialized(object sender, EventArgs e)
+        private void Window_ContentRendered(object sender, EventArgs e)
         {
             if(Configuration.Functional.UserPerformed.SCMIntroduction)
             {
