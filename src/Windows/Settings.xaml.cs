@@ -13,7 +13,7 @@ namespace GalviVik.Windows
         public Settings()
         {
             InitializeComponent();
-            Log.TryAddMessage($"{WindowMenager.Name.Settings}", Lang__LogMessageType.Opening);
+            Log.TryAddMessage(WindowMenager.Name.Settings, Lang__LogMessageType.Opening);
         }
 
         private void Window_ContentRendered(object sender, System.EventArgs e)
@@ -97,13 +97,13 @@ namespace GalviVik.Windows
                         WindowMenager.SettingsPages.Styles = null;
                     if (PerformanceRB.IsChecked == false)
                         WindowMenager.SettingsPages.Performance = null;
-                    if (Language.IsChecked == false)
+                    if (LanguageRB.IsChecked == false)
                         WindowMenager.SettingsPages.Language = null;
-                    if (Encryption.IsChecked == false)
+                    if (EncryptionRB.IsChecked == false)
                         WindowMenager.SettingsPages.Encryption = null;
-                    if (Updates.IsChecked == false)
+                    if (UpdatesRB.IsChecked == false)
                         WindowMenager.SettingsPages.Updates = null;
-                    if (Debug.IsChecked == false)
+                    if (DebugRB.IsChecked == false)
                         WindowMenager.SettingsPages.Debug = null;
                     Log.TryAddMessage($"{WindowMenager.Name.Settings} (all pages except current are unloaded)", 12);
                 }
