@@ -103,14 +103,14 @@ namespace GalviVik.Windows
         private void Language_Change_En(object sender, RoutedEventArgs e)
         {
             Language_Value_Current = new LegalInformation_Pages.En(false);
-            MainTB.Navigate(Language_Value_Current);
+            MainFrame.Navigate(Language_Value_Current);
 
             Rechange();
         }
         private void Language_Change_Ru(object sender, RoutedEventArgs e)
         {
             Language_Value_Current = new LegalInformation_Pages.Ru();
-            MainTB.Navigate(Language_Value_Current);
+            MainFrame.Navigate(Language_Value_Current);
 
             Rechange();
         }
@@ -131,12 +131,12 @@ namespace GalviVik.Windows
 
         private void ColorScheme_Change_Dark(object? sender = null, RoutedEventArgs? e = null)
         {
-            MainTB.Background = ColorScheme_Value_Dark;
+            MainFrame.Background = ColorScheme_Value_Dark;
             Language_Value_Current.Foreground = ColorScheme_Value_Light;
         }
         private void ColorScheme_Change_Light(object sender = null, RoutedEventArgs e = null)
         {
-            MainTB.Background = ColorScheme_Value_Lightest;
+            MainFrame.Background = ColorScheme_Value_Lightest;
             Language_Value_Current.Foreground = ColorScheme_Value_Dark;
         }
 
