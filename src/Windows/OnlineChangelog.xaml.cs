@@ -30,17 +30,17 @@ namespace GalviVik.Windows
                     Data = reader.ReadToEnd();
                     Dispatcher.Invoke(new Action(delegate ()
                     {
-                        Content.VerticalAlignment = VerticalAlignment.Stretch;
-                        Content.HorizontalAlignment = HorizontalAlignment.Stretch;
-                        Content.TextAlignment = TextAlignment.Left;
-                        Content.Text = Data;
+                        ContentTB.VerticalAlignment = VerticalAlignment.Stretch;
+                        ContentTB.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        ContentTB.TextAlignment = TextAlignment.Left;
+                        ContentTB.Text = Data;
                     }));
                 }
                 catch
                 {
                     Dispatcher.Invoke(new Action(delegate ()
                     {
-                        Content.Text = "Online changelog download failed.\nTry checking your network connection.";
+                        ContentTB.Text = "Online changelog download failed.\nTry checking your network connection.";
                     }));
                 }
             });
@@ -52,7 +52,7 @@ namespace GalviVik.Windows
                 {
                     Dispatcher.Invoke(new Action(delegate ()
                     {
-                        Content.Text = "Loading takes longer than necessary.\nTry checking your network connection.\nOr just close the window.\nLoading continues...";
+                        ContentTB.Text = "Loading takes longer than necessary.\nTry checking your network connection.\nOr just close the window.\nLoading continues...";
                     }));
                 }
             });
