@@ -54,7 +54,7 @@ namespace GalviVik.Windows
                 }
                 Notifications_Panel.Children.Add(notification);
 
-                Notifications_Switch.Data = System.Windows.Media.Geometry.Parse("M8 16a2 2 0 0 0 2-2H6a2 2 0 0 0 2 2zM8 1.918l-.797.161A4.002 4.002 0 0 0 4 6c0 .628-.134 2.197-.459 3.742-.16.767-.376 1.566-.663 2.258h10.244c-.287-.692-.502-1.490-.663-2.258C12.134 8.197 12 6.628 12 6a4.002 4.002 0 0 0-3.203-3.92L8 1.917zM14.22 12c.223.447.481.801.78 1H1c.299-.199.557-.553.78-1C2.68 10.2 3 6.88 3 6c0-2.42 1.72-4.44 4.005-4.901a1 1 0 1 1 1.990 0A5.002 5.002 0 0 1 13 6c0 .88.32 4.2 1.22 6z".Replace("1.490", "1.49").Replace("1.990", "1.99"));
+                Notifications_Switch.Data = System.Windows.Media.Geometry.Parse("M8 16a2 2 0 0 0 2-2H6a2 2 0 0 0 2 2zM8 1.918l-.797.161A4.002 4.002 0 0 0 4 6c0 .628-.134 2.197-.459 3.742-.16.767-.376 1.566-.663 2.258h10.244c-.287-.692-.502-1.49-.663-2.258C12.134 8.197 12 6.628 12 6a4.002 4.002 0 0 0-3.203-3.92L8 1.917zM14.22 12c.223.447.481.801.78 1H1c.299-.199.557-.553.78-1C2.68 10.2 3 6.88 3 6c0-2.42 1.72-4.44 4.005-4.901a1 1 0 1 1 1.99 0A5.002 5.002 0 0 1 13 6c0 .88.32 4.2 1.22 6z");
                 Notifications_Switch.Fill = (System.Windows.Media.Brush)FindResource("HighFG");
                 Notifications_Switch.IsChecked = true;
             }
