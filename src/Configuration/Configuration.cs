@@ -155,7 +155,7 @@ namespace GalviVik
 				MessageBox.Show("Предварительная нерелизная версия!");
 			}
 			(Readed, ForceSafe, Checked) = Read(true, MainConfiguration);
-			if (Readed != true)
+			if (Readed == false)
 			{
 				#region init.show_confirmation_window
 				StartStop.OpenLGS(Readed);
