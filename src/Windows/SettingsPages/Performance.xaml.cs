@@ -259,7 +259,7 @@ public partial class Performance : Page
         {
             SUvalue -= (Byte)(External_Localization * 10);
 
-            P_value += (Byte)(External_Localization * 8);
+            P_value = (Byte)Math.Min(P_value + External_Localization * 8, 255);
 
             MU_value -= (Byte)(External_Localization * 10);
         }
