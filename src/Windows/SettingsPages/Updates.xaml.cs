@@ -225,12 +225,14 @@ namespace GalviVik.Windows.SettingsPages
                     }
 
 
+                    Beta.Visibility = Visibility.Visible;
                     Beta_NoActual.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
                     Actual.Text = (string)FindResource("ActualVersion");
                     Beta.Visibility = Visibility.Collapsed;
+                    Beta_NoActual.Visibility = Visibility.Visible;
                 }
 
 
@@ -465,10 +467,12 @@ namespace GalviVik.Windows.SettingsPages
             else if (e.Error != null)
             {
                 File.Delete(Completed);
+                Chanceld = true;
                 MessageBox.Show(Dispatcher.Invoke(() => (string)FindResource("UnknownDownloadingError")));
             }
             else
             {
+                Chanceld = true;
                 Dispatcher.Invoke(() =>
                 {
                     Log.TryAddMessage("'" + Completed + "' Completed.", 27);
