@@ -380,20 +380,24 @@ namespace GalviVik.Windows
             try
             {
                 Clipboard.SetText(EncryptOutputTB.Text);
+                CopyEncryptOutputB.IsEnabled = false;
             }
-            catch { }
-            
-            CopyEncryptOutputB.IsEnabled = false;
+            catch
+            {
+                Log.TryAddMessage("Copying Encrypt output to clipboard failed.");
+            }
         }
         private void CopyDecryptOutput(object sender, RoutedEventArgs e)
         {
             try
             {
                 Clipboard.SetText(DecryptOutputTB.Text);
+                CopyDecryptOutputB.IsEnabled = false;
             }
-            catch { }
-
-            CopyDecryptOutputB.IsEnabled = false;
+            catch
+            {
+                Log.TryAddMessage("Copying Decrypt output to clipboard failed.");
+            }
         }
         
         private void ClearEncryptOutput(object sender, RoutedEventArgs e)
