@@ -244,7 +244,7 @@ namespace GalviVik.Windows.Debug
 
         private void Resources_Read_String(object sender, RoutedEventArgs e)
         {
-            MessageBox.Show("The value of the resource '" + Resources_Read_String_Input.Text + "' is '" + (string)this.FindResource(Resources_Read_String_Input.Text) + "'.");
+            MessageBox.Show("The value of the resource '" + Resources_Read_String_Input.Text + "' is '" + this.TryFindResource(Resources_Read_String_Input.Text) + "'.");
         }
 
         private void Resources_Check_Null(object sender, RoutedEventArgs e)
