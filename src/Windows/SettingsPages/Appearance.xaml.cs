@@ -18,7 +18,7 @@ namespace GalviVik.Windows.SettingsPages
             InitializeComponent();
             Theme_System.IsEnabled = Windows10.LastWindows10;
             if (!Windows10.LastWindows10)
-                ToolTip = "Uvailable on your OS";
+                Theme_System.ToolTip = "Uvailable on your OS";
             switch (Configuration.Appearance.Theme)
             {
                 case "Dark":
