@@ -74,6 +74,7 @@ namespace GalviVik.Windows.Debug
             var reader = new Mp3FileReader(new MemoryStream(ReadToEnd(AudioStream)));
 
             var wo = new WaveOutEvent();
+            wo.PlaybackStopped += (s, a) => { wo.Dispose(); reader.Dispose(); };
             wo.Init(reader);
             wo.Play();
         }
