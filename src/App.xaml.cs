@@ -68,10 +68,14 @@ namespace GalviVik
                     Log.Message Message = Log.Messages[Log.Messages.Count - 1 - i];
                     FormattedLog[i + FirstLines] = Message.Time + " - " + Message.Type + " - " + Message.Text + " ;";
                 }
-                System.IO.File.WriteAllLines(LogFileName, FormattedLog);
+                try
+                {
+                    System.IO.File.WriteAllLines(LogFileName, FormattedLog);
 
-                if (Configuration.Debug.OpenSavedCrashInfo)
-                    System.Diagnostics.Process.Start("notepad.exe", LogFileName);
+                    if (Configuration.Debug.OpenSavedCrashInfo)
+                        System.Diagnostics.Process.Start("notepad.exe", LogFileName);
+                }
+                catch { }
             }
 
             System.Threading.Thread T = new System.Threading.Thread(() =>
