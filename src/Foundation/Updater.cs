@@ -106,7 +106,8 @@ namespace GalviVik.Foundation
             try
             {
                 WebClient = new System.Net.WebClient();
-                string[] HTML = new System.IO.StreamReader(WebClient.OpenRead(Uri)).ReadToEnd().Split('\n');
+                using System.IO.StreamReader Reader = new System.IO.StreamReader(WebClient.OpenRead(Uri));
+                string[] HTML = Reader.ReadToEnd().Split('\n');
 
                 if (HTML != null)
                     if (HTML.Length > 26)
