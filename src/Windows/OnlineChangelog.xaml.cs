@@ -24,9 +24,9 @@ namespace GalviVik.Windows
                 try
                 {
                     string Data;
-                    var client = new WebClient();
+                    using var client = new WebClient();
                     var stream = client.OpenRead(new Uri(ContentLink));
-                    var reader = new StreamReader(stream);
+                    using var reader = new StreamReader(stream);
                     Data = reader.ReadToEnd();
                     Dispatcher.Invoke(new Action(delegate ()
                     {
@@ -52,7 +52,8 @@ namespace GalviVik.Windows
                 {
                     Dispatcher.Invoke(new Action(delegate ()
                     {
-                        ContentTB.Text = "Loading takes longer than necessary.\nTry checking your network connection.\nOr just close the window.\nLoading continues...";
+                        if (ContentTB.Text == "")
+                            ContentTB.Text = "Loading takes longer than necessary.\nTry checking your network connection.\nOr just close the window.\nLoading continues...";
                     }));
                 }
             });
