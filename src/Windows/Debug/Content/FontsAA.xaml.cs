@@ -10,7 +10,7 @@ namespace GalviVik.Windows.Debug.Content
 {
     public partial class FontsAA : Window
     {
-        private static bool Combine { get; set; }
+        private bool Combine { get; set; }
         public FontsAA()
         {
             InitializeComponent();
